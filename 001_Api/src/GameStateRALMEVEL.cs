@@ -1,0 +1,1 @@
+public enum GameStateRALMEVEL { MENU, EXIT, PAUSE, GAMEPLAY, GAMEOVER }

@@ -28,6 +28,12 @@ public class ChallengeStatePanel : MonoBehaviour
         GeneralLogic.Instance.UpdateGoldNum();
         // Time at panel start, the zero point for TimeCount.
         StartSecond = Time.time;
+        StartCoroutine(TimeCount(DataManager.Instance.CurrSceneLevelTimeNum));
+    }
+
+    public void UpdateBullAnim(bool empty)
+    {
+        objBullNum.SetActive(empty);
     }
 
     public void UpdateHP(float curr, float max)

@@ -11,8 +11,8 @@ public class GamePanelManager : MonoBehaviour
     public LevelInfoPanel LevelInfoPanel;
     public MiniMapPanel MiniMapPanel;
     public MissionLosePanel MissionLosePanel;
-    public MissionStatePanel MissionStatePanel;
-    public MissionWinPanel MissionWinPanel;
+    public ChallengeStatePanel MissionStatePanel;
+    public ChallengeWinPanel MissionWinPanel;
     public PausePanel PausePanel;
     public TipPanel TipPanel;
 

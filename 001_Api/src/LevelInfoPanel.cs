@@ -47,7 +47,7 @@ public class LevelInfoPanel : MonoBehaviour
 
     public void OnDisable()
     {
-        InputComponent.pausePress = true;
+        InputComponent.pausePress = false;
     }
 
     public void OnStart()

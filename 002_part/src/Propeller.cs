@@ -3,6 +3,8 @@ using UnityEngine;
 
 [Serializable]
 public partial class Propeller : MonoBehaviour {
+    public float RotationSpeed;
+
     public Propeller() {
         RotationSpeed = 100;
     }

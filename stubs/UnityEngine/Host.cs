@@ -9,7 +9,8 @@ namespace UnityEngine
 {
     public static class Host
     {
-        public const float FrameTime = 0.1f;
+        // A sixteenth of a second, so that game time adds up exactly.
+        public const float FrameTime = 0.0625f;
         public static List<string> Log = new List<string>();
         public static bool QuitRequested;
         internal static List<GameObject> objects = new List<GameObject>();

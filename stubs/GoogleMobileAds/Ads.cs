@@ -21,7 +21,6 @@ namespace GoogleMobileAds.Api
 
     public class Reward : EventArgs
     {
-        public string Type;
         public double Amount;
     }
 
@@ -81,7 +80,7 @@ namespace GoogleMobileAds.Api
 
         protected override void Earn()
         {
-            if (OnUserEarnedReward != null) OnUserEarnedReward(this, new Reward { Type = "coins", Amount = amount });
+            if (OnUserEarnedReward != null) OnUserEarnedReward(this, new Reward { Amount = amount });
         }
     }
 }

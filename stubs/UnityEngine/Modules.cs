@@ -6,7 +6,7 @@ namespace UnityEngine.UI
     public class Text : MonoBehaviour { public string text = ""; }
     public class Image : MonoBehaviour { public float fillAmount = 1; }
     public class Slider : MonoBehaviour { public float value; }
-    public class Scrollbar : MonoBehaviour { public float value; }
+    public class Scrollbar : MonoBehaviour { }
 }
 
 namespace UnityEngine.SceneManagement

@@ -139,10 +139,7 @@ namespace UnityEngine
         {
             t.gameObject = this;
             components[components.IndexOf(transform)] = t;
-            t.localPosition = transform.localPosition;
-            t.localEulerAngles = transform.localEulerAngles;
             var parent = transform.parent;
-            foreach (var child in transform.children.ToList()) child.SetParent(t, false);
             transform.SetParent(null, false);
             transform = t;
             t.SetParent(parent, false);

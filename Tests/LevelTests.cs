@@ -194,9 +194,14 @@ public class LevelTests : GameTest
         var enemy = map.EnemyList[0];
         enemy.position = player.position + new Vector3(300, 0, 400);
         Host.Frame();
-        // 500 units away is past the rim, 80% of half the 200-wide frame, then scaled by 0.1.
-        Assert.Equal(4.8f, map.EnemyMiniList[0].localPosition.x, 3);
-        Assert.Equal(6.4f, map.EnemyMiniList[0].localPosition.y, 3);
+        // 500 units away, scaled by 0.1, is 50 from centre.
+        Assert.Equal(30f, map.EnemyMiniList[0].localPosition.x, 3);
+        Assert.Equal(40f, map.EnemyMiniList[0].localPosition.y, 3);
+        // 5000 units away is past the rim, 80% of half the 200-wide frame.
+        enemy.position = player.position + new Vector3(3000, 0, 4000);
+        Host.Frame();
+        Assert.Equal(48f, map.EnemyMiniList[0].localPosition.x, 3);
+        Assert.Equal(64f, map.EnemyMiniList[0].localPosition.y, 3);
         Assert.Equal(90, map.MiniMapFrame.localEulerAngles.z);
 
         enemy.GetComponent<HealthScript>().Damage(100, false);

@@ -35,6 +35,10 @@ public class ServiceTests : GameTest
         Host.Tap(500, 300);
         Host.Frame();
         Assert.True(Logged("OpenURL: https://example.com/othergame"));
+        // Only the ad that was opened draws, not another full-screen one whose count is spent.
+        AdsWL.gameWLManager.gameWLS.Add(new GameWL { adtype = 1, filename = "spent.png", texture = new Texture2D(2, 2) { name = "spent.png" } });
+        Host.Frame();
+        Assert.False(Drawn("spent.png"));
         Host.Tap(770, 240);
         Host.Run(0.2f);
         Assert.False(Drawn("full.png"));
@@ -72,6 +76,7 @@ public class ServiceTests : GameTest
         Assert.Equal(2, ran);
         GameManager.ExitMenu(() => ran++);
         Assert.Equal(GameStateRALMEVEL.MENU, GameR.gameState);
+        Assert.Equal(3, ran);
         GameManager.GetFreeCoint();
         Assert.Equal((DataManager.DefaultGold + AdsManager.FreeCoins).ToString(), MenuPanelManager.Instance.ScenePanel.txtGold.text);
     }

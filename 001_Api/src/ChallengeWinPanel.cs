@@ -59,12 +59,14 @@ public class ChallengeWinPanel : MonoBehaviour
         var loadLevel = DataManager.Instance.LastSelectLevel;
         var nexLevel = loadLevel + 1;
 
-        DataManager.Instance.LastSelectLevel = nexLevel;
-
-        // A true value means the next level is still locked; nothing loads, though LastSelectLevel
-        // has already been advanced.
+        // A true value means the next level is still locked; nothing loads and LastSelectLevel
+        // stays as it is.
         var isFail = DataManager.Instance.GetLastSceneLevelLockState(nexLevel);
         if (isFail) Debug.LogError("Fail Level Next!");
-        else SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
+        else
+        {
+            DataManager.Instance.LastSelectLevel = nexLevel;
+            SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
+        }
     }
 }

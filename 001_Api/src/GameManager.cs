@@ -102,6 +102,7 @@ public class GameManager
         // Returning to the menu requests no full-screen ad.
         SetGameState(GameStateRALMEVEL.MENU);
         Debug.Log("RALMEVEL++ExitMenu");
+        if (action != null) action();
     }
 
     // 退出游戏

@@ -77,12 +77,11 @@ public class MiniMapPanel : MonoBehaviour
                 var angle = (from - to).normalized;
 
                 var dis = Vector2.Distance(to, from);
-                // Far enemies stick to the rim instead of leaving the map.
-                dis = Mathf.Clamp(dis, MinDistance, MaxDistance);
+                // Distances are scaled to the map by ScaleVal, then far enemies stick to the rim
+                // instead of leaving the map, e.g. 500 at 0.1 places a dot 50 units from centre.
+                dis = Mathf.Clamp(dis * ScaleVal, MinDistance, MaxDistance);
 
-                // The final offset is further scaled by ScaleVal, e.g. 80 at 0.1 places a dot 8
-                // units from centre.
-                EnemyMiniList[i].localPosition = angle * dis * ScaleVal;
+                EnemyMiniList[i].localPosition = angle * dis;
 
                 MiniMapFrame.transform.localEulerAngles = new Vector3(0f, 0f, ViewCamera.eulerAngles.y);
             }

@@ -30,6 +30,7 @@ public class RALMEVELAds : MonoBehaviour
 
     private float preShowTime; // 当前广告显示时间
     private bool bShowFullAds = false; // 是否显示当前广告
+    private int showFullAdsIndex; // 当前显示的全屏广告
 
 
     private bool bSwitchPage = true;
@@ -165,13 +166,14 @@ public class RALMEVELAds : MonoBehaviour
                             if (gamewl.hasShowCount < gamewl.showcount)
                             {
                                 bShowFullAds = true;
+                                showFullAdsIndex = i;
                                 bSwitchPage = false;
                                 preShowTime = Time.time;
                                 gamewl.hasShowCount++;
                             }
                         }
                     }
-                    if (bShowFullAds)
+                    if (bShowFullAds && showFullAdsIndex == i)
                     {
                         ShowAdsFullads(gamewl);
                     }

@@ -77,7 +77,7 @@ public class ServiceTests : GameTest
         GameManager.ExitMenu(() => ran++);
         Assert.Equal(GameStateRALMEVEL.MENU, GameR.gameState);
         Assert.Equal(3, ran);
-        GameManager.GetFreeCoint();
+        GameManager.GetFreeCoins();
         Assert.Equal((DataManager.DefaultGold + AdsManager.FreeCoins).ToString(), MenuPanelManager.Instance.ScenePanel.txtGold.text);
     }
 

@@ -30,7 +30,7 @@ public class AdsStart : MonoBehaviour
 
     public void OnFreeGold()
     {
-        GameManager.GetFreeCoint();
+        GameManager.GetFreeCoins();
     }
 
     public void OnClickRank()

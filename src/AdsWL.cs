@@ -12,7 +12,7 @@ public class AdsWL
     public static GameWLManager gameWLManager = new GameWLManager();
     public static bool bUpdateImageToBtn;
 
-    public void ParseWeaponsXml(string text)
+    public void ParseAdsXml(string text)
     {
         XElement root = XElement.Parse(text);
         GameWLManager manager = new GameWLManager();
@@ -54,7 +54,7 @@ public class AdsWL
         if (www.error == null)
         {
             File.WriteAllBytes(new FileManager().PathForFile("WL.wat"), www.bytes);
-            ParseWeaponsXml(www.text);
+            ParseAdsXml(www.text);
             RALMEVELAds.ralmevelAds.DownloadImg();
         }
         else

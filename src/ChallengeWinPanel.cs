@@ -57,15 +57,15 @@ public class ChallengeWinPanel : MonoBehaviour
         // Reloading the same scene index with LastSelectLevel raised by one loads the next level's
         // setup.
         var loadLevel = DataManager.Instance.LastSelectLevel;
-        var nexLevel = loadLevel + 1;
+        var nextLevel = loadLevel + 1;
 
         // A true value means the next level is still locked; nothing loads and LastSelectLevel
         // stays as it is.
-        var isFail = DataManager.Instance.GetLastSceneLevelLockState(nexLevel);
-        if (isFail) Debug.LogError("Fail Level Next!");
+        var isLocked = DataManager.Instance.GetLastSceneLevelLockState(nextLevel);
+        if (isLocked) Debug.LogError("Fail Level Next!");
         else
         {
-            DataManager.Instance.LastSelectLevel = nexLevel;
+            DataManager.Instance.LastSelectLevel = nextLevel;
             SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
         }
     }

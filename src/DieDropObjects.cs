@@ -3,7 +3,7 @@ using UnityEngine;
 public class DieDropObjects : MonoBehaviour
 {
 
-    private TacticalAI.HealthScript damage;
+    private TacticalAI.HealthScript health;
 
     public GameObject HPPrefabs;
     [Range(0, 1)]
@@ -12,8 +12,8 @@ public class DieDropObjects : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        damage = GetComponent<TacticalAI.HealthScript>();
-        damage.OnDieEvent = OnDieFlag;//Dieイベント登録
+        health = GetComponent<TacticalAI.HealthScript>();
+        health.OnDieEvent = OnDieFlag;//Dieイベント登録
     }
 
     // Update is called once per frame

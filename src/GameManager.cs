@@ -116,7 +116,7 @@ public class GameManager
     }
 
     // 免费金币
-    public static void GetFreeCoint()
+    public static void GetFreeCoins()
     {
         Debug.Log("RALMEVEL++GetFreeCoint");
 

@@ -52,9 +52,9 @@ public class GamePanelManager : MonoBehaviour
         AdsStart.Instance.OnClickRate();
     }
 
-    public void OnGameClick(string packegName)
+    public void OnGameClick(string packageName)
     {
-        AdsStart.Instance.OnGameClick(packegName);
+        AdsStart.Instance.OnGameClick(packageName);
     }
 
     public void OnClickShare()

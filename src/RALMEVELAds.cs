@@ -50,7 +50,7 @@ public class RALMEVELAds : MonoBehaviour
             {
                 byte[] data = fileManager.ReadFile(fileManager.PathForFile("WL.wat"));
                 string data1 = Encoding.Default.GetString(data);
-                adsWL.ParseWeaponsXml(data1);
+                adsWL.ParseAdsXml(data1);
 
                 AdsWL.gameWLManager.loadTextures();
             }

@@ -51,11 +51,11 @@ public class SocialAndroid:MonoBehaviour
         {
             if (showType == 0)
             {
-                submitScorex();
+                SubmitScore();
             }
             else
             {
-                SubmitAchievementE();
+                SubmitAchievements();
             }
         }
     }
@@ -84,9 +84,9 @@ public class SocialAndroid:MonoBehaviour
     }
 
     // 更新成就嘚状态
-    public void DoAchievementUnlock(string gpdid, float score)
+    public void DoAchievementUnlock(string gpgid, float score)
     {
-        Social.ReportProgress(gpdid, score, (bool success) =>
+        Social.ReportProgress(gpgid, score, (bool success) =>
             {
         });
     }
@@ -112,11 +112,11 @@ public class SocialAndroid:MonoBehaviour
         }
         else
         {
-            submitScorex();
+            SubmitScore();
         }
     }
 
-    private void submitScorex()
+    private void SubmitScore()
     {
         // Types 1 to 4 each map to one leaderboard; any other type posts nothing.
         switch (tmptype)
@@ -156,7 +156,7 @@ public class SocialAndroid:MonoBehaviour
         }
         else
         {
-            SubmitAchievementE();
+            SubmitAchievements();
         }
     }
 
@@ -164,7 +164,7 @@ public class SocialAndroid:MonoBehaviour
     /// Thresholds are strict: level 25 reports the first three achievements (above 5, 10 and 20),
     /// and level 5 reports none. The level itself is passed as progress.
     /// </summary>
-    public void SubmitAchievementE()
+    public void SubmitAchievements()
     {
         if (cjmaxLevel > 5)
         {

@@ -41,7 +41,7 @@ public class ChallengeStatePanel : MonoBehaviour
         // Clamped so the text never shows negative health and the fill stays between 0 and 1.
         curr = Mathf.Clamp(curr, 0, max);
 
-        HpText.text = string.Format("{0:} / {1}", (int) curr, (int) max);
+        HpText.text = string.Format("{0} / {1}", (int) curr, (int) max);
         HpImage.fillAmount = curr / max;
     }
 

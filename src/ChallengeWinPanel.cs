@@ -56,8 +56,7 @@ public class ChallengeWinPanel : MonoBehaviour
     {
         // Reloading the same scene index with LastSelectLevel raised by one loads the next level's
         // setup.
-        var loadLevel = DataManager.Instance.LastSelectLevel;
-        var nextLevel = loadLevel + 1;
+        var nextLevel = DataManager.Instance.LastSelectLevel + 1;
 
         // A true value means the next level is still locked; nothing loads and LastSelectLevel
         // stays as it is.

@@ -56,11 +56,10 @@ public class LevelManager : MonoBehaviour
         var rot = PlayerPointList[idx].rotation;
 
 
-        var posValidate = pos;
         UnityEngine.AI.NavMeshHit hit;
         // Snaps the chosen point onto the nearest NavMesh within 500 units; if none is found, the
         // raw point is used unchanged.
-        if ( UnityEngine.AI.NavMesh.SamplePosition(posValidate, out hit, 500f, UnityEngine.AI.NavMesh.AllAreas))
+        if ( UnityEngine.AI.NavMesh.SamplePosition(pos, out hit, 500f, UnityEngine.AI.NavMesh.AllAreas))
             player.transform.position = hit.position;
         else
             player.transform.position = pos;

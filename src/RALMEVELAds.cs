@@ -49,8 +49,7 @@ public class RALMEVELAds : MonoBehaviour
             try
             {
                 byte[] data = fileManager.ReadFile(fileManager.PathForFile("WL.wat"));
-                string data1 = Encoding.Default.GetString(data);
-                adsWL.ParseAdsXml(data1);
+                adsWL.ParseAdsXml(Encoding.Default.GetString(data));
 
                 AdsWL.gameWLManager.loadTextures();
             }
@@ -63,10 +62,10 @@ public class RALMEVELAds : MonoBehaviour
 
         // Resizing works on an instantiated copy and leaves the assigned gameImg as it is; at
         // xScale 1.6 the placeholder becomes 96x96.
-        gameImgTmp = (Texture2D)Instantiate(gameImg);
+        gameImgTmp = Instantiate(gameImg);
         TextureScale.Bilinear(gameImgTmp, (int)(60 * xScale), (int)(60 * yScale));
 
-        gameCloseTmp = (Texture2D)Instantiate(gameClose);
+        gameCloseTmp = Instantiate(gameClose);
         TextureScale.Bilinear(gameCloseTmp, (int)(45 * xScale), (int)(46 * yScale));
     
     }
@@ -186,7 +185,6 @@ public class RALMEVELAds : MonoBehaviour
     // 显示全屏类型广告
     void ShowAdsFullads(GameWL gamewl)
     {
-        FileManager fileManager = new FileManager();
         // The close button sits at the image's top-right corner and is checked first; the else
         // keeps one click from both closing and opening. On 1280x768, a 400x300 image with a
         // 72-wide close button puts it at x 768, y 234.
@@ -229,7 +227,6 @@ public class RALMEVELAds : MonoBehaviour
     // 显示按钮类型广告
     void ShowAdsBtn(GameWL gamewl)
     {
-        FileManager fileManager = new FileManager();
         Texture2D tmptex = null;
         if (gamewl.texture == null)
         {

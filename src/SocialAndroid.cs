@@ -38,7 +38,7 @@ public class SocialAndroid:MonoBehaviour
             PlayGamesClientConfiguration config = new PlayGamesClientConfiguration.Builder().Build();
         // 记录调试信息
         PlayGamesPlatform.DebugLogEnabled = true;
-            // 根据之前的设置，进行优活化操作
+            // 根据之前的设置，进行初始化操作
             PlayGamesPlatform.InitializeInstance(config);
             // 启动PlayGamesPlatform
             PlayGamesPlatform.Activate();
@@ -69,7 +69,7 @@ public class SocialAndroid:MonoBehaviour
 
     public void DoPostScore(int score, string gpgid)
     {
-            // 把玩家嘚的分数颉™交到与之对应的leaderboard
+            // 把玩家得的分数提交到与之对应的leaderboard
             Social.ReportScore(score, gpgid, (bool success) =>
             {
                 // 显示leaderboard
@@ -83,7 +83,7 @@ public class SocialAndroid:MonoBehaviour
         Social.ShowLeaderboardUI();
     }
 
-    // 更新成就嘚状态
+    // 更新成就的状态
     public void DoAchievementUnlock(string gpgid, float score)
     {
         Social.ReportProgress(gpgid, score, (bool success) =>
